@@ -1,0 +1,137 @@
+using DG.Tweening;
+using UnityEngine;
+
+/// <summary>
+/// Handles a ball's collisions: meeting the other ball clears the stage, touching a "DestropPlayer"
+/// object fails it.
+/// </summary>
+public class playerCTRL : MonoBehaviour
+{
+	public Animator anim;
+	public GameObject DrawingManager;
+	public GameObject HeartSFX;
+	public GameObject male;
+	public GameObject female;
+	public bool hasJail;
+	public bool StageClear;
+	public bool Sfx_heart_olaied;
+	void Start ()
+	{
+		anim = GetComponent<Animator> ();
+
+		if (hasJail) {
+			transform.GetChild (0).gameObject.SetActive (true);
+		}
+	}
+	void Update ()
+	{
+
+	}
+	void OnCollisionEnter2D (Collision2D other)
+	{
+
+		// StageClear is set on both win and failure, so later collisions are ignored once the
+		// level has ended.
+		if (!StageClear) {
+		
+		if (other.gameObject.name == "male") {
+				StageClear = true;
+				AudioCtrl.instance.PlayWhenBallsMeet ();
+
+			// The first contact point places the heart effect where the balls touched.
+			var contact = other.contacts [0];
+			Vector2 pos = contact.point;
+			if (!Sfx_heart_olaied) {
+				Instantiate (HeartSFX, pos, Quaternion.identity);
+				Sfx_heart_olaied = true;
+			}
+
+			// Freezing and making both bodies kinematic stops physics from pulling the balls apart
+			// after they meet.
+			gameObject.GetComponent<Rigidbody2D> ().constraints = RigidbodyConstraints2D.FreezeAll;
+			other.gameObject.GetComponent<Rigidbody2D> ().constraints = RigidbodyConstraints2D.FreezeAll;
+
+			gameObject.GetComponent<Rigidbody2D> ().isKinematic = true;
+			other.gameObject.GetComponent<Rigidbody2D> ().isKinematic=true;
+
+			gameObject.GetComponent<Rigidbody2D> ().velocity=Vector2.zero;
+				other.gameObject.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
+			StarCtrl.instance.StageClear ();
+
+			// Drawing is turned off so the player cannot add shapes once the result is decided.
+			DrawingManager.GetComponent<DrawingManager> ().enabled = false;
+
+			CheckForMovingPlateform ();
+		}
+		if (other.gameObject.name == "shape") {
+			AudioCtrl.instance.PlayWhenBallTabs ();
+		}
+		if (other.gameObject.tag == "DestropPlayer") {
+				StageClear = true;
+				Camera.main.DOShakePosition (0.5f, 0.2f, 20, 90);
+				AudioCtrl.instance.PlayWhenBallsTouchesSidesAndDestroyed ();
+
+
+
+				male.gameObject.GetComponent<Rigidbody2D> ().velocity = Vector3.zero;
+				female.gameObject.GetComponent<Rigidbody2D> ().velocity = Vector3.zero;
+
+				male.gameObject.GetComponent<Rigidbody2D> ().isKinematic = true;
+				female.gameObject.GetComponent<Rigidbody2D> ().isKinematic=true;
+				anim.SetBool ("die", true);
+				// Removing the collider keeps the dying ball from raising more collisions.
+				Destroy (gameObject.GetComponent<CircleCollider2D> ());
+	
+			male.gameObject.GetComponent<Rigidbody2D> ().constraints = RigidbodyConstraints2D.FreezeAll;
+			female.gameObject.GetComponent<Rigidbody2D> ().constraints = RigidbodyConstraints2D.FreezeAll;
+			gameObject.GetComponent<Rigidbody2D> ().velocity=Vector2.zero;
+			StarCtrl.instance.GameFailedPannelCalled ();
+
+			DrawingManager.GetComponent<DrawingManager> ().enabled = false;
+
+			CheckForMovingPlateform ();
+			}
+
+
+
+		}
+	}
+
+	void OnTriggerEnter2D (Collider2D other)
+	{
+		if (other.gameObject.tag == "key") {
+			keyFounded ();
+			Destroy (other.gameObject);
+		
+		}
+	}
+	/// <summary>
+	/// Hides the first child of each ball and lets both fall under physics again.
+	/// </summary>
+	public void keyFounded ()
+	{
+		male.transform.GetChild (0).gameObject.SetActive (false);
+		female.transform.GetChild (0).gameObject.SetActive (false);
+		male.gameObject.GetComponent<Rigidbody2D> ().isKinematic = false;
+		female.gameObject.GetComponent<Rigidbody2D> ().isKinematic = false;
+
+	}
+	/// <summary>
+	/// Stops every pingpong mover on objects tagged "shape".
+	/// </summary>
+	void CheckForMovingPlateform ()
+	{
+
+		GameObject[] lvl1 = GameObject.FindGameObjectsWithTag ("shape");
+		foreach (GameObject boosabeet in lvl1) {
+
+			if (boosabeet.GetComponent<pingpong> () != null) {
+
+				boosabeet.GetComponent<pingpong> ().Sholdlmove = false;
+			}
+
+
+
+		}
+}
+}
