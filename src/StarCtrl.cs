@@ -305,15 +305,15 @@ public class StarCtrl : MonoBehaviour
 			
 				StartCoroutine (loadAsyncronously (SceneManager.GetActiveScene ().buildIndex + 1));
 			
-			} else if (SceneManager.GetActiveScene ().buildIndex / 25 == 6 && totalStar > 420) {
+			} else if (SceneManager.GetActiveScene ().buildIndex / 25 == 7 && totalStar > 420) {
 			
 				StartCoroutine (loadAsyncronously (SceneManager.GetActiveScene ().buildIndex + 1));
 			
-			} else if (SceneManager.GetActiveScene ().buildIndex / 25 == 7 && totalStar > 480) {
+			} else if (SceneManager.GetActiveScene ().buildIndex / 25 == 8 && totalStar > 480) {
 			
 				StartCoroutine (loadAsyncronously (SceneManager.GetActiveScene ().buildIndex + 1));
 			
-			} else if (SceneManager.GetActiveScene ().buildIndex / 25 == 8 && totalStar > 540) {
+			} else if (SceneManager.GetActiveScene ().buildIndex / 25 == 9 && totalStar > 540) {
 			
 				StartCoroutine (loadAsyncronously (SceneManager.GetActiveScene ().buildIndex + 1));
 			
