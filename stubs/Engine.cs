@@ -157,8 +157,8 @@ namespace UnityEngine
 				each.destroyed = true;
 				each.components.ForEach (c => c.destroyed = true);
 				objects.Remove (each);
-				behaviours.RemoveAll (b => b.gameObject == each);
 			}
+			behaviours.RemoveAll (b => b.destroyed);
 		}
 	}
 }

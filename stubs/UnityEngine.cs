@@ -31,12 +31,6 @@ namespace UnityEngine
 			GameObject copy = new GameObject (original.name + "(Clone)");
 			copy.tag = original.tag;
 			copy.transform.position = position;
-			foreach (Component component in original.components) {
-				Component clone = (Component) component.MemberwiseClone ();
-				if (clone is MonoBehaviour behaviour)
-					behaviour.started = false;
-				copy.Attach (clone);
-			}
 			return copy;
 		}
 
@@ -101,12 +95,7 @@ namespace UnityEngine
 
 		public T AddComponent<T> () where T : Component, new ()
 		{
-			return (T) Attach (new T ());
-		}
-
-		internal Component Attach (Component component)
-		{
-			component.gameObject = this;
+			T component = new T { gameObject = this };
 			components.Add (component);
 			if (component is MonoBehaviour behaviour)
 				Engine.behaviours.Add (behaviour);
