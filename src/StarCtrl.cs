@@ -248,6 +248,7 @@ public class StarCtrl : MonoBehaviour
 		// level's stars.
 		if (currentstars > PriviousRecord) {
 			
+			totalStar = totalStar + currentstars - PriviousRecord;
 			PlayerPrefs.SetInt ("StarCollectedInTheScene" + SceneManager.GetActiveScene ().buildIndex, currentstars);
 			
 		}
@@ -279,8 +280,6 @@ public class StarCtrl : MonoBehaviour
 
 		if (SceneManager.GetActiveScene ().buildIndex % 25 == 0) {
 
-			// totalStar was read at Start, so stars saved when this level was cleared are not
-			// counted.
 			if (SceneManager.GetActiveScene ().buildIndex / 25 == 1 && totalStar > 60) {
 
 				StartCoroutine (loadAsyncronously (SceneManager.GetActiveScene ().buildIndex + 1));
