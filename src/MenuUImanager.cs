@@ -72,8 +72,6 @@ public class MenuUImanager : MonoBehaviour
 		text_1_100.text = ii + "/75";
 
 
-		// The first threshold uses >= while the later ones use >, so 100 stars does not yet unlock
-		// the third button.
 		if (totalStar >= 50) {
 
 			Level_101_200.interactable = true;
@@ -85,7 +83,7 @@ public class MenuUImanager : MonoBehaviour
 			text_101_200.text = ii2 + "/75";
 		}
 
-		if (totalStar > 100) {
+		if (totalStar >= 100) {
 
 			Level_201_300.interactable = true;
 			int ii3 = 0;
@@ -95,7 +93,7 @@ public class MenuUImanager : MonoBehaviour
 			}
 			text_201_300.text = ii3 + "/75";
 		}
-		if (totalStar > 150) {
+		if (totalStar >= 150) {
 
 			Level_301_400.interactable = true;
 			int ii4 = 0;
@@ -105,7 +103,7 @@ public class MenuUImanager : MonoBehaviour
 			}
 			text_301_400.text = ii4 + "/75";
 		}
-		if (totalStar > 200) {
+		if (totalStar >= 200) {
 
 			Level_401_500.interactable = true;
 			int ii5 = 0;
@@ -115,7 +113,7 @@ public class MenuUImanager : MonoBehaviour
 			}
 			text_401_500.text = ii5 + "/75";
 		}
-		if (totalStar > 250) {
+		if (totalStar >= 250) {
 
 			Level_501_600.interactable = true;
 			int ii6 = 0;
@@ -125,7 +123,7 @@ public class MenuUImanager : MonoBehaviour
 			}
 			text_501_600.text = ii6 + "/75";
 		}
-		if (totalStar > 300) {
+		if (totalStar >= 300) {
 
 			Level_601_700.interactable = true;
 			int ii7 = 0;
@@ -135,7 +133,7 @@ public class MenuUImanager : MonoBehaviour
 			}
 			text_601_700.text = ii7 + "/75";
 		}
-		if (totalStar > 350) {
+		if (totalStar >= 350) {
 
 			Level_701_800.interactable = true;
 			int ii8 = 0;
