@@ -42,15 +42,13 @@ public static class Scenes
 
 	static void Menu ()
 	{
-		// AudioCtrl keeps this object across scenes, so the ads manager riding on it lives for the
-		// whole run.
 		GameObject audio = new GameObject ("AudioCtrl");
 		AudioCtrl audioCtrl = Fill (audio.AddComponent<AudioCtrl> ());
 		audioCtrl.BG_audioSource = audio.AddComponent<AudioSource> ();
 		audioCtrl.Event_audioSource = audio.AddComponent<AudioSource> ();
 		// The background music plays on awake.
 		audioCtrl.BG_audioSource.Play ();
-		audio.AddComponent<AdmobAdsManager> ();
+		new GameObject ("AdmobAdsManager").AddComponent<AdmobAdsManager> ();
 
 		new GameObject ("BannerMonitizer").AddComponent<BannerMonitizer> ().ShowBannerInThisStage = true;
 		UI<Image> ("AudioButton");

@@ -27,10 +27,11 @@ public class AdmobAdsManager : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		// Only the first copy becomes instance, but every copy still runs the rest of Start and
-		// creates its own ads.
+		// Only the first copy becomes instance and is kept across scenes, but every copy still runs
+		// the rest of Start and creates its own ads.
 		if (instance == null) {
 			instance = this;
+			DontDestroyOnLoad (gameObject);
 		}
 
 		RemoveAds = PlayerPrefs.GetInt("REMOVEADS", 0);
@@ -205,4 +206,15 @@ public class AdmobAdsManager : MonoBehaviour
 		MyBannerView.Destroy();
 		myInterstitialAd.Destroy();
 	}  
+
+	void OnDestroy()
+	{
+		rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+		rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+		rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened;
+		rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted;
+		rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+		rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
+		rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication;
+	}
 }

@@ -145,6 +145,7 @@ namespace UnityEngine
 			if (target is Component component) {
 				if (component is Behaviour behaviour && behaviour.enabled && component.gameObject.activeInHierarchy)
 					Send (behaviour, "OnDisable");
+				Send (component, "OnDestroy");
 				component.gameObject.components.Remove (component);
 				behaviours.Remove (component as MonoBehaviour);
 				component.destroyed = true;
@@ -154,6 +155,7 @@ namespace UnityEngine
 			if (root.activeInHierarchy)
 				Disable (root);
 			foreach (GameObject each in Tree (root).ToList ()) {
+				each.components.OfType<MonoBehaviour> ().ToList ().ForEach (b => Send (b, "OnDestroy"));
 				each.destroyed = true;
 				each.components.ForEach (c => c.destroyed = true);
 				objects.Remove (each);

@@ -84,9 +84,9 @@ public class GameTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData (100, false)]
-	[InlineData (101, true)]
-	public void ThirdPackOpensAboveAHundredStars (int stars, bool open)
+	[InlineData (99, false)]
+	[InlineData (100, true)]
+	public void ThirdPackOpensAtAHundredStars (int stars, bool open)
 	{
 		SaveStars (stars);
 		Scenes.Load (0);
@@ -221,14 +221,19 @@ public class GameTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData (3, 0, 4)]
-	[InlineData (25, 60, 0)]
-	[InlineData (25, 61, 26)]
-	[InlineData (175, 450, 176)]
-	public void NextLevelLoadsTheNextSceneOrTheMenuAfterAPack (int scene, int saved, int loaded)
+	[InlineData (3, 0, false, 4)]
+	[InlineData (25, 60, false, 0)]
+	[InlineData (25, 61, false, 26)]
+	[InlineData (25, 60, true, 26)]
+	[InlineData (175, 450, false, 176)]
+	public void NextLevelLoadsTheNextSceneOrTheMenuAfterAPack (int scene, int saved, bool cleared, int loaded)
 	{
 		SaveStars (saved);
 		Level (scene);
+		if (cleared) {
+			Meet ();
+			Wait (2);
+		}
 		StarCtrl.instance.LoadNextLevel ();
 		Scenes.Frames ();
 		Assert.Equal (loaded, SceneManager.GetActiveScene ().buildIndex);
@@ -361,7 +366,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void MenuShowsTheBannerAfterThreeSecondsAndALevelKeepsItHidden ()
+	public void BannerShowsThreeSecondsIntoTheMenuOrAStageThatAsksForIt ()
 	{
 		Scenes.Load (0);
 		Wait (1);
@@ -374,6 +379,11 @@ public class GameTests : IDisposable
 		Assert.Equal (0, Printed ("[ad] banner shown"));
 		Wait (0.2f);
 		Assert.Equal (1, Printed ("[ad] banner shown"));
+
+		Scenes.Load (2);
+		new GameObject ("BannerMonitizer").AddComponent<BannerMonitizer> ().ShowBannerInThisStage = true;
+		Wait (3.1f);
+		Assert.Equal (2, Printed ("[ad] banner shown"));
 	}
 
 	[Fact]
