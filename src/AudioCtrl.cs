@@ -3,8 +3,6 @@ using UnityEngine;
 
 using UnityEngine.UI;
 
-using Random = UnityEngine.Random;
-using DG.Tweening;
 
 
 public class AudioCtrl : MonoBehaviour

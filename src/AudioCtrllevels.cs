@@ -1,10 +1,7 @@
 using UnityEngine;
 
 
-using UnityEngine.UI;
 
-using Random = UnityEngine.Random;
-using DG.Tweening;
 
 public class AudioCtrllevels : MonoBehaviour
 	

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Keeps the body still for DropAfterTime seconds while showing a countdown sprite, then lets it

@@ -346,10 +346,6 @@ namespace UnityEngine
 		}
 	}
 
-	public static class Random
-	{
-	}
-
 	public class SerializeField : Attribute
 	{
 	}
