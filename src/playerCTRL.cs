@@ -39,10 +39,8 @@ public class playerCTRL : MonoBehaviour
 				AudioCtrl.instance.PlayWhenBallsMeet ();
 
 			// The first contact point places the heart effect where the balls touched.
-			var contact = other.contacts [0];
-			Vector2 pos = contact.point;
 			if (!Sfx_heart_olaied) {
-				Instantiate (HeartSFX, pos, Quaternion.identity);
+				Instantiate (HeartSFX, other.contacts [0].point, Quaternion.identity);
 				Sfx_heart_olaied = true;
 			}
 
@@ -73,17 +71,17 @@ public class playerCTRL : MonoBehaviour
 
 
 
-				male.gameObject.GetComponent<Rigidbody2D> ().velocity = Vector3.zero;
-				female.gameObject.GetComponent<Rigidbody2D> ().velocity = Vector3.zero;
+				male.GetComponent<Rigidbody2D> ().velocity = Vector3.zero;
+				female.GetComponent<Rigidbody2D> ().velocity = Vector3.zero;
 
-				male.gameObject.GetComponent<Rigidbody2D> ().isKinematic = true;
-				female.gameObject.GetComponent<Rigidbody2D> ().isKinematic=true;
+				male.GetComponent<Rigidbody2D> ().isKinematic = true;
+				female.GetComponent<Rigidbody2D> ().isKinematic=true;
 				anim.SetBool ("die", true);
 				// Removing the collider keeps the dying ball from raising more collisions.
 				Destroy (gameObject.GetComponent<CircleCollider2D> ());
 	
-			male.gameObject.GetComponent<Rigidbody2D> ().constraints = RigidbodyConstraints2D.FreezeAll;
-			female.gameObject.GetComponent<Rigidbody2D> ().constraints = RigidbodyConstraints2D.FreezeAll;
+			male.GetComponent<Rigidbody2D> ().constraints = RigidbodyConstraints2D.FreezeAll;
+			female.GetComponent<Rigidbody2D> ().constraints = RigidbodyConstraints2D.FreezeAll;
 			gameObject.GetComponent<Rigidbody2D> ().velocity=Vector2.zero;
 			StarCtrl.instance.GameFailedPannelCalled ();
 
@@ -112,8 +110,8 @@ public class playerCTRL : MonoBehaviour
 	{
 		male.transform.GetChild (0).gameObject.SetActive (false);
 		female.transform.GetChild (0).gameObject.SetActive (false);
-		male.gameObject.GetComponent<Rigidbody2D> ().isKinematic = false;
-		female.gameObject.GetComponent<Rigidbody2D> ().isKinematic = false;
+		male.GetComponent<Rigidbody2D> ().isKinematic = false;
+		female.GetComponent<Rigidbody2D> ().isKinematic = false;
 
 	}
 	/// <summary>
@@ -122,12 +120,12 @@ public class playerCTRL : MonoBehaviour
 	void CheckForMovingPlateform ()
 	{
 
-		GameObject[] lvl1 = GameObject.FindGameObjectsWithTag ("shape");
-		foreach (GameObject boosabeet in lvl1) {
+		GameObject[] shapes = GameObject.FindGameObjectsWithTag ("shape");
+		foreach (GameObject shape in shapes) {
 
-			if (boosabeet.GetComponent<pingpong> () != null) {
+			if (shape.GetComponent<pingpong> () != null) {
 
-				boosabeet.GetComponent<pingpong> ().Sholdlmove = false;
+				shape.GetComponent<pingpong> ().Sholdlmove = false;
 			}
 
 
