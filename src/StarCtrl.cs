@@ -150,34 +150,34 @@ public class StarCtrl : MonoBehaviour
 	{
 		if (Checking) {
 			usedpoints = usedpoints - Time.deltaTime;
-			float persentageCalculationMaker = usedpoints / MaximumPoints;
+			float fractionLeft = usedpoints / MaximumPoints;
 
-			healthBar.transform.localScale = new Vector3 (persentageCalculationMaker, 1, 1);
+			healthBar.transform.localScale = new Vector3 (fractionLeft, 1, 1);
 
-			PoinPersentText.text = (persentageCalculationMaker * 100).ToString ("0") + "%";
+			PoinPersentText.text = (fractionLeft * 100).ToString ("0") + "%";
 
 			// Checks run from highest to lowest threshold, so currentstars ends at the lowest
 			// threshold passed; at 70% it is 1.
-			if (persentageCalculationMaker * 100 < star01Persontage) {
+			if (fractionLeft * 100 < star01Persontage) {
 
 				star01.sprite = noStarSprite;
 				currentstars = 2;
 
 			}
-			if (persentageCalculationMaker * 100 < star02Persontage) {
+			if (fractionLeft * 100 < star02Persontage) {
 
 				star02.sprite = noStarSprite;
 				currentstars = 1;
 
 			}
-			if (persentageCalculationMaker * 100 < star03Persontage) {
+			if (fractionLeft * 100 < star03Persontage) {
 			
 				star03.sprite = noStarSprite;
 				currentstars = 0;
 
 			}
 			// Stops the countdown once the bar goes below zero.
-			if (persentageCalculationMaker * 100 < 00) {
+			if (fractionLeft * 100 < 0) {
 
 				Checking = false;
 			}
@@ -220,7 +220,7 @@ public class StarCtrl : MonoBehaviour
 
 	
 		StageClearPannel.SetActive (true);
-		StageClearPannel.gameObject.GetComponent<Image> ().color = new Color (0.875f, 0.7000472f, 0.3731618f, 1);
+		StageClearPannel.GetComponent<Image> ().color = new Color (0.875f, 0.7000472f, 0.3731618f, 1);
 
 		HeadsUpDesplay.SetActive (false);
 
@@ -396,7 +396,7 @@ public class StarCtrl : MonoBehaviour
 		}
 
 		GameFailedPannel.SetActive (true);
-		GameFailedPannel.gameObject.GetComponent<Image> ().color = new Color (0.875f, 0.7000472f, 0.3731618f, 1);
+		GameFailedPannel.GetComponent<Image> ().color = new Color (0.875f, 0.7000472f, 0.3731618f, 1);
 
 	
 	}

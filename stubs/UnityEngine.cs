@@ -75,10 +75,6 @@ namespace UnityEngine
 			Engine.objects.Add (this);
 		}
 
-		public GameObject gameObject {
-			get { return this; }
-		}
-
 		/// <summary>
 		/// A child is active only while its parents are.
 		/// </summary>
