@@ -63,85 +63,85 @@ public class MenuUImanager : MonoBehaviour
 	{
 
 
-		int ii = 0;
+		int firstPackStars = 0;
 		// The first pack is always unlocked and covers scenes 1 to 25.
 		for (int i = 1; i <= 25; i++) {
 
-			ii = ii + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
+			firstPackStars = firstPackStars + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
 		}
-		text_1_100.text = ii + "/75";
+		text_1_100.text = firstPackStars + "/75";
 
 
 		if (totalStar >= 50) {
 
 			Level_101_200.interactable = true;
-			int ii2 = 0;
+			int packStars = 0;
 			for (int i = 26; i <= 50; i++) {
 
-				ii2 = ii2 + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
+				packStars = packStars + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
 			}
-			text_101_200.text = ii2 + "/75";
+			text_101_200.text = packStars + "/75";
 		}
 
 		if (totalStar >= 100) {
 
 			Level_201_300.interactable = true;
-			int ii3 = 0;
+			int packStars = 0;
 			for (int i = 51; i <= 75; i++) {
 
-				ii3 = ii3 + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
+				packStars = packStars + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
 			}
-			text_201_300.text = ii3 + "/75";
+			text_201_300.text = packStars + "/75";
 		}
 		if (totalStar >= 150) {
 
 			Level_301_400.interactable = true;
-			int ii4 = 0;
+			int packStars = 0;
 			for (int i = 76; i <= 100; i++) {
 
-				ii4 = ii4 + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
+				packStars = packStars + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
 			}
-			text_301_400.text = ii4 + "/75";
+			text_301_400.text = packStars + "/75";
 		}
 		if (totalStar >= 200) {
 
 			Level_401_500.interactable = true;
-			int ii5 = 0;
+			int packStars = 0;
 			for (int i = 101; i <= 125; i++) {
 
-				ii5 = ii5 + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
+				packStars = packStars + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
 			}
-			text_401_500.text = ii5 + "/75";
+			text_401_500.text = packStars + "/75";
 		}
 		if (totalStar >= 250) {
 
 			Level_501_600.interactable = true;
-			int ii6 = 0;
+			int packStars = 0;
 			for (int i = 126; i <= 150; i++) {
 
-				ii6 = ii6 + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
+				packStars = packStars + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
 			}
-			text_501_600.text = ii6 + "/75";
+			text_501_600.text = packStars + "/75";
 		}
 		if (totalStar >= 300) {
 
 			Level_601_700.interactable = true;
-			int ii7 = 0;
+			int packStars = 0;
 			for (int i = 151; i <= 175; i++) {
 
-				ii7 = ii7 + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
+				packStars = packStars + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
 			}
-			text_601_700.text = ii7 + "/75";
+			text_601_700.text = packStars + "/75";
 		}
 		if (totalStar >= 350) {
 
 			Level_701_800.interactable = true;
-			int ii8 = 0;
+			int packStars = 0;
 			for (int i = 176; i <= 200; i++) {
 
-				ii8 = ii8 + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
+				packStars = packStars + PlayerPrefs.GetInt ("StarCollectedInTheScene" + i);
 			}
-			text_701_800.text = ii8 + "/75";
+			text_701_800.text = packStars + "/75";
 		}
 
 	}
