@@ -58,8 +58,7 @@ public class AudioCtrl : MonoBehaviour
 			BG_audioSource.Play();
 
 			// Needs an active "AudioButton" object with an Image in the current scene.
-			Image theBGImage = GameObject.Find("AudioButton").GetComponent<Image>();
-			theBGImage.sprite = music_on;
+			GameObject.Find("AudioButton").GetComponent<Image>().sprite = music_on;
 
 			// The music state is saved as 1 for on and 0 for off.
 			PlayerPrefs.SetInt("musicSaveStae", 1);
@@ -70,8 +69,7 @@ public class AudioCtrl : MonoBehaviour
 		{
 			BG_audioSource.Stop();
 
-			Image theBGImage = GameObject.Find("AudioButton").GetComponent<Image>();
-			theBGImage.sprite = music_off;
+			GameObject.Find("AudioButton").GetComponent<Image>().sprite = music_off;
 
 			PlayerPrefs.SetInt("musicSaveStae", 0);
 		}

@@ -22,7 +22,7 @@ public class BannerMonitizer : MonoBehaviour
 		    if(ShowBannerInThisStage)
 		    {
 			    AdmobAdsManager.instance.ShowBanner();
-		    }else if(!ShowBannerInThisStage)
+		    }else
 		    {
 			    AdmobAdsManager.instance.HideBanner();
 		    }
